@@ -293,6 +293,7 @@ namespace Salamax
 			this.chkStart.Text = "Start";
 			this.chkStart.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.chkStart.UseVisualStyleBackColor = true;
+			this.chkStart.CheckedChanged += new System.EventHandler(this.chkStart_CheckedChanged);
 			// 
 			// chkGuide
 			// 
@@ -732,6 +733,11 @@ namespace Salamax
 			_notifier.Y = chkY.Checked;
 		}
 
+		private void chkStart_CheckedChanged( object sender, EventArgs e )
+		{
+			_notifier.Start = chkStart.Checked;
+		}
+
 		private void chkGuide_CheckedChanged( object sender, EventArgs e )
 		{
 			_notifier.Guide = chkGuide.Checked;
@@ -740,13 +746,13 @@ namespace Salamax
 		private void chkLT_CheckedChanged( object sender, EventArgs e )
 		{
 			// The trigger is a byte value, not a flag: checked sends the full 0xff and unchecked
-			// sends 0. The cast makes both branches byte.
-			_notifier.LeftTrigger = chkLT.Checked ? 0xff : (byte)0x00;
+			// sends 0. Both branches are cast, as a conditional with one int branch is an int.
+			_notifier.LeftTrigger = chkLT.Checked ? (byte)0xff : (byte)0x00;
 		}
 
 		private void chkRT_CheckedChanged( object sender, EventArgs e )
 		{
-			_notifier.RightTrigger = chkRT.Checked ? 0xff : (byte)0x00;
+			_notifier.RightTrigger = chkRT.Checked ? (byte)0xff : (byte)0x00;
 		}
 
 		private void chkLB_CheckedChanged( object sender, EventArgs e )
