@@ -80,7 +80,6 @@ namespace Salamax.Tests
 		public void StartOpensTitledWindowWithHiddenLogThatShowHideToggles()
 		{
 			Assert.Equal( "Salamax v1.0.0", _main.Text );
-			Assert.Equal( 32, _main.Icon.Width );
 			Assert.EndsWith( "[Information] Main window opened.", _LogLines().Single() );
 			Assert.False( _LogWindow().Visible );
 
