@@ -23,7 +23,7 @@ namespace Salamax
 		private System.Windows.Forms.GroupBox grpButtons;
 		private System.Windows.Forms.GroupBox grpScript;
 		private System.Windows.Forms.Label lblScriptFileName;
-		private System.Windows.Forms.TextBox textBox1;
+		private System.Windows.Forms.TextBox txtScriptFileName;
 		private System.Windows.Forms.Button btnBrowse;
 		private System.Windows.Forms.GroupBox grpDeviceStatus;
 		private System.Windows.Forms.Button btnExecute;
@@ -91,7 +91,7 @@ namespace Salamax
 			this.grpScript = new System.Windows.Forms.GroupBox();
 			this.btnExecute = new System.Windows.Forms.Button();
 			this.lblScriptFileName = new System.Windows.Forms.Label();
-			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.txtScriptFileName = new System.Windows.Forms.TextBox();
 			this.btnBrowse = new System.Windows.Forms.Button();
 			this.grpDeviceStatus = new System.Windows.Forms.GroupBox();
 			this.mniKeyboardControl = new System.Windows.Forms.ToolStripMenuItem();
@@ -414,7 +414,7 @@ namespace Salamax
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.grpScript.Controls.Add(this.btnExecute);
 			this.grpScript.Controls.Add(this.lblScriptFileName);
-			this.grpScript.Controls.Add(this.textBox1);
+			this.grpScript.Controls.Add(this.txtScriptFileName);
 			this.grpScript.Controls.Add(this.btnBrowse);
 			this.grpScript.Location = new System.Drawing.Point(0, 205);
 			this.grpScript.Name = "grpScript";
@@ -442,13 +442,13 @@ namespace Salamax
 			this.lblScriptFileName.TabIndex = 2;
 			this.lblScriptFileName.Text = "Script File Name:";
 			// 
-			// textBox1
+			// txtScriptFileName
 			// 
-			this.textBox1.Location = new System.Drawing.Point(99, 20);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.ReadOnly = true;
-			this.textBox1.Size = new System.Drawing.Size(290, 21);
-			this.textBox1.TabIndex = 1;
+			this.txtScriptFileName.Location = new System.Drawing.Point(99, 20);
+			this.txtScriptFileName.Name = "txtScriptFileName";
+			this.txtScriptFileName.ReadOnly = true;
+			this.txtScriptFileName.Size = new System.Drawing.Size(290, 21);
+			this.txtScriptFileName.TabIndex = 1;
 			// 
 			// btnBrowse
 			// 
