@@ -27,8 +27,8 @@ namespace Salamax
 		private System.Windows.Forms.Button btnBrowse;
 		private System.Windows.Forms.GroupBox grpDeviceStatus;
 		private System.Windows.Forms.Button btnExecute;
-		private System.Windows.Forms.ToolStripMenuItem btnConnectWiiRemote;
-		private System.Windows.Forms.ToolStripMenuItem btnDisconnectWiiRemote;
+		private System.Windows.Forms.ToolStripMenuItem mniConnectWiiRemote;
+		private System.Windows.Forms.ToolStripMenuItem mniDisconnectWiiRemote;
 		private System.Windows.Forms.CheckBox chkX;
 		private System.Windows.Forms.CheckBox chkY;
 		private System.Windows.Forms.CheckBox chkA;
@@ -63,8 +63,8 @@ namespace Salamax
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Main));
 			this.mnuMain = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.btnConnectWiiRemote = new System.Windows.Forms.ToolStripMenuItem();
-			this.btnDisconnectWiiRemote = new System.Windows.Forms.ToolStripMenuItem();
+			this.mniConnectWiiRemote = new System.Windows.Forms.ToolStripMenuItem();
+			this.mniDisconnectWiiRemote = new System.Windows.Forms.ToolStripMenuItem();
 			this.mniExit = new System.Windows.Forms.ToolStripMenuItem();
 			this.logToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.mniShowHideLog = new System.Windows.Forms.ToolStripMenuItem();
@@ -119,26 +119,26 @@ namespace Salamax
 			// 
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mniKeyboardControl,
-            this.btnConnectWiiRemote,
-            this.btnDisconnectWiiRemote,
+            this.mniConnectWiiRemote,
+            this.mniDisconnectWiiRemote,
             this.mniExit});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
 			this.fileToolStripMenuItem.Text = "File";
 			// 
-			// btnConnectWiiRemote
+			// mniConnectWiiRemote
 			// 
-			this.btnConnectWiiRemote.Name = "btnConnectWiiRemote";
-			this.btnConnectWiiRemote.Size = new System.Drawing.Size(183, 22);
-			this.btnConnectWiiRemote.Text = "Connect Wii Remote";
-			this.btnConnectWiiRemote.Click += new System.EventHandler(this.btnConnectWiiRemote_Click);
+			this.mniConnectWiiRemote.Name = "mniConnectWiiRemote";
+			this.mniConnectWiiRemote.Size = new System.Drawing.Size(183, 22);
+			this.mniConnectWiiRemote.Text = "Connect Wii Remote";
+			this.mniConnectWiiRemote.Click += new System.EventHandler(this.mniConnectWiiRemote_Click);
 			// 
-			// btnDisconnectWiiRemote
+			// mniDisconnectWiiRemote
 			// 
-			this.btnDisconnectWiiRemote.Name = "btnDisconnectWiiRemote";
-			this.btnDisconnectWiiRemote.Size = new System.Drawing.Size(183, 22);
-			this.btnDisconnectWiiRemote.Text = "Disconnect Wii Remote";
-			this.btnDisconnectWiiRemote.Click += new System.EventHandler(this.btnDisconnectWiiRemote_Click);
+			this.mniDisconnectWiiRemote.Name = "mniDisconnectWiiRemote";
+			this.mniDisconnectWiiRemote.Size = new System.Drawing.Size(183, 22);
+			this.mniDisconnectWiiRemote.Text = "Disconnect Wii Remote";
+			this.mniDisconnectWiiRemote.Click += new System.EventHandler(this.mniDisconnectWiiRemote_Click);
 			// 
 			// mniExit
 			// 
@@ -666,7 +666,7 @@ namespace Salamax
 			this.Close();
 		}
 
-		private void btnConnectWiiRemote_Click( object sender, EventArgs e )
+		private void mniConnectWiiRemote_Click( object sender, EventArgs e )
 		{
 			try
 			{
@@ -680,7 +680,7 @@ namespace Salamax
 			}
 		}
 
-		private void btnDisconnectWiiRemote_Click( object sender, EventArgs e )
+		private void mniDisconnectWiiRemote_Click( object sender, EventArgs e )
 		{
 			try
 			{

@@ -126,11 +126,11 @@ namespace Salamax.Tests
 		[Fact]
 		public void WiiRemoteConnectAndDisconnectLogWhatHappened()
 		{
-			_ClickMenu( "btnConnectWiiRemote" );
-			_ClickMenu( "btnDisconnectWiiRemote" );
+			_ClickMenu( "mniConnectWiiRemote" );
+			_ClickMenu( "mniDisconnectWiiRemote" );
 			_Plug( "wiimote" );
-			_ClickMenu( "btnConnectWiiRemote" );
-			_ClickMenu( "btnDisconnectWiiRemote" );
+			_ClickMenu( "mniConnectWiiRemote" );
+			_ClickMenu( "mniDisconnectWiiRemote" );
 
 			string[] lines = _LogLines();
 			Assert.EndsWith( "[Error] Wii remote did not connect successfully.", lines[1] );
