@@ -531,8 +531,7 @@ namespace Salamax
 
 		private void Main_Load( object sender, EventArgs e )
 		{
-			Assembly asm = Assembly.GetExecutingAssembly();
-			AssemblyName asmName = asm.GetName();
+			AssemblyName asmName = Assembly.GetExecutingAssembly().GetName();
 			// Version.ToString(3) keeps the major, minor and build parts, giving a title like
 			// "Salamax v1.2.3".
 			this.Text = asmName.Name + " v" + asmName.Version.ToString( 3 );
