@@ -613,8 +613,7 @@ namespace Salamax
 
 		private void _CenterLabel( Control ctrl )
 		{
-			// This centres horizontally against the form's outer width. For a 536-wide form and a
-			// 200-wide label, X is 168.
+			// This centres horizontally against the form's outer width.
 			ctrl.Location = new Point( (this.Width - ctrl.Width) / 2, ctrl.Location.Y );
 		}
 
@@ -631,8 +630,7 @@ namespace Salamax
 				_logWindow = new LogViewer();
 				_logWindow.StartPosition = FormStartPosition.Manual;
 				_logWindow.Visible = true;
-				// This centres the log window under the main window. With a 600-wide log and a
-				// 520-wide form the offset is -40; with a 400-wide log it is 60.
+				// This centres the log window under the main window.
 				int offset = 0;
 				if ( _logWindow.Width > this.Width )
 					offset = -((_logWindow.Width - this.Width) / 2);
